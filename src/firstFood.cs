@@ -205,6 +205,7 @@ public class firstFood : MonoBehaviour {
 			// The next check is due a full day from now, not at midnight.
 			datetime = DateTime.Now.AddDays(1).Ticks/System.TimeSpan.TicksPerSecond;
 			PlayerPrefs.SetInt("gametrueage",checkingdate);
+			PlayerPrefs.SetInt("gametotaltime",totaltime);
 			
 		}
 		PlayerPrefs.SetString("gamedatetime",Convert.ToString(datetime));
@@ -453,9 +454,8 @@ public class firstFood : MonoBehaviour {
 			if(!returngame)
 			foodtimer("Time to give your Son food",7200);			
 			
-			// Two milliseconds barely changes the second, so the saved time is about now and the
-			// next load counts as hungry.
-			timer = DateTime.Now.AddMilliseconds(2).Ticks/System.TimeSpan.TicksPerSecond;
+			// The next feeding is due two hours from now, as the reminder says.
+			timer = DateTime.Now.AddHours(2).Ticks/System.TimeSpan.TicksPerSecond;
 			PlayerPrefs.SetString("foodtimer",Convert.ToString(timer));
 			
 			foodfed();
@@ -545,7 +545,7 @@ public class firstFood : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Leaving the scene is the only place totaltime is written back to storage.
+	/// Leaving the scene writes totaltime back to storage, as does a day change.
 	/// </summary>
 	void OnDisable()
 	{

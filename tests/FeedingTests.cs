@@ -84,9 +84,9 @@ public class FeedingTests : GameTest
 		Assert.Equal("Baby Needs Food Four Times In a Day", Words("popup"));
 		Assert.Contains("sendNotification(Virtual Baby, Baby is Hungry, Time to give your Son food, 7200)", Output);
 		Assert.False(Shown("babyfoodone").GetComponent<SpriteRenderer>().enabled);
-		Assert.NotEqual("0", PlayerPrefs.GetString("foodtimer"));
 		Engine.Run(1.5);
 		Assert.Null(Shown("babyfoodone"));
+		Assert.InRange(long.Parse(PlayerPrefs.GetString("foodtimer")), DateTime.Now.AddMinutes(119).Ticks / TimeSpan.TicksPerSecond, DateTime.Now.AddHours(2).Ticks / TimeSpan.TicksPerSecond);
 	}
 
 	[Fact]
