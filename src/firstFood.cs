@@ -513,16 +513,16 @@ public class firstFood : MonoBehaviour {
     }
 	
 	/// <summary>
-	/// Schedules an Android notification through a Java plugin; no is passed straight to the
+	/// Schedules an Android notification through a Java plugin; seconds is passed straight to the
 	/// plugin.
 	/// </summary>
-	public static void foodtimer( string cathe, int no)
+	public static void foodtimer( string message, int seconds)
 	{
 		
 
 		AndroidJavaObject obj = new AndroidJavaObject("com.zeljkosassets.notifications.Notifier");
-		obj.CallStatic("sendNotification", "Virtual Baby", "Baby is Hungry", cathe, no);
-		Debug.Log(cathe + no);
+		obj.CallStatic("sendNotification", "Virtual Baby", "Baby is Hungry", message, seconds);
+		Debug.Log(message + seconds);
 	}
 	
 	private void Movetoplay(){

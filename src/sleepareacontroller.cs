@@ -144,11 +144,11 @@ public class sleepareacontroller : MonoBehaviour {
 		}
 		
 
-	private  void sleeptimer (string cathe, int no) {
+	private  void sleeptimer (string message, int seconds) {
 		
 		AndroidJavaObject obj = new AndroidJavaObject("com.zeljkosassets.notifications.Notifier");
-		obj.CallStatic("sendNotification", "Virtual Baby", "Test Title", cathe, no);
-		Debug.Log(cathe + no);
+		obj.CallStatic("sendNotification", "Virtual Baby", "Test Title", message, seconds);
+		Debug.Log(message + seconds);
 		
 	}
 	private void Playfunction()
