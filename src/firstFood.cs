@@ -54,7 +54,7 @@ public class firstFood : MonoBehaviour {
 	
 	public  GameObject inapptext3, inapptext4, inapptext5, inapptext6, inapptext7;
 	private string linkParameter2;
-	private int couters;
+	private int emptyticks;
 	
 	
 	void OnEnable()
@@ -434,7 +434,7 @@ public class firstFood : MonoBehaviour {
 	
 	private void emptytimer()
 	{
-		couters++;
+		emptyticks++;
 		timerimage.fillAmount -= 0.0025f;
 		
 		if(timerimage.fillAmount <= 0)
