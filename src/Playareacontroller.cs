@@ -51,7 +51,7 @@ public class Playareacontroller : MonoBehaviour
     string nameParameter1 = "My Beautiful Baby";
     string captionParameter1 = " ";
     string redirectParameter1 = "https://www.facebook.com";
-    bool check;
+    bool timerstopped;
     bool checktoilet;
     /// <summary>
     /// Runs on each enable, so the age check and the Invoke timers restart every time the object is
@@ -60,8 +60,8 @@ public class Playareacontroller : MonoBehaviour
     void OnEnable()
     {
         babysprite = baby.GetComponent<SpriteRenderer>();
-        // The age is cached here; later branches compare against checkage, except babytrue, which
-        // reads firstFood.totaltime again.
+        // The age is cached here; later branches compare against checkage, except leavetoilet,
+        // which reads firstFood.totaltime again.
         checkage = firstFood.totaltime;
        
         if (checkage < 5)
@@ -455,13 +455,13 @@ public class Playareacontroller : MonoBehaviour
     }
 
     /// <summary>
-    /// Toggles between garden and play area. Refilling the timer and flipping check restart the
-    /// countdown in Update.
+    /// Toggles between garden and play area. Refilling the timer and flipping timerstopped restart
+    /// the countdown in Update.
     /// </summary>
     public void gardenarea()
     {
         totaltimerimage.fillAmount = 1;
-        check = !check;
+        timerstopped = !timerstopped;
         gardenbuttonobj.SetActive(false);
         babytext.SetActive(false);
         if (isingarden)
@@ -528,7 +528,7 @@ public class Playareacontroller : MonoBehaviour
             foodbutton.SetActive(false);
         }
     }
-    void toiletfalsey()
+    void entertoilet()
     {
         babytext.SetActive(false);
         toiletbutton.SetActive(false);
@@ -540,7 +540,7 @@ public class Playareacontroller : MonoBehaviour
     /// </summary>
     public void babytoilet()
     {
-        toiletfalsey();
+        entertoilet();
         timerimage.fillAmount = 1;
         InvokeRepeating("timerup", 0f, 0.02f);
     }
@@ -550,7 +550,7 @@ public class Playareacontroller : MonoBehaviour
         if (timerimage.fillAmount <= 0f)
         {
             CancelInvoke("timerup");
-            babytrue();
+            leavetoilet();
             // Toddlers go straight from toilet to the sleep prompt. Younger babies restart the
             // main timer instead.
             if (checkage > 9 && checkage < 15)
@@ -560,11 +560,11 @@ public class Playareacontroller : MonoBehaviour
             else
             {
                 totaltimerimage.fillAmount = 1;
-                check = !check;
+                timerstopped = !timerstopped;
             }
         }
     }
-    void babytrue()
+    void leavetoilet()
     {
         toiletarea.SetActive(false);
         // Reads the age again instead of using checkage. Under age 10 the garden button is
@@ -632,17 +632,17 @@ public class Playareacontroller : MonoBehaviour
         // toilet (younger). After that every expiry shows toilet (10+) or sleep.
         if (!checktoilet)
         {
-            // Counts down only when check is false and the game is not paused or slowed. At 0.08
-            // per second a full bar lasts 12.5 seconds.
-            if (!check && Time.timeScale == 1)
+            // Counts down only when timerstopped is false and the game is not paused or slowed. At
+            // 0.08 per second a full bar lasts 12.5 seconds.
+            if (!timerstopped && Time.timeScale == 1)
             {
                 totaltimerimage.fillAmount -= .08f * Time.deltaTime;
                 if (totaltimerimage.fillAmount <= 0f)
                 {
                     checktoilet = !checktoilet;
-                    // Setting check stops the countdown until gardenarea or timerup refills the
-                    // bar and flips check back.
-                    check = true;
+                    // Setting timerstopped stops the countdown until gardenarea or timerup refills
+                    // the bar and flips it back.
+                    timerstopped = true;
                     if (checkage > 9)
                     {
                         toddlergarden();
@@ -656,7 +656,7 @@ public class Playareacontroller : MonoBehaviour
         }
         else
         {
-            if (!check && Time.timeScale == 1)
+            if (!timerstopped && Time.timeScale == 1)
             {
                 totaltimerimage.fillAmount -= .08f * Time.deltaTime;
                 if (totaltimerimage.fillAmount <= 0f)
@@ -670,9 +670,9 @@ public class Playareacontroller : MonoBehaviour
                         babysleep();
                     }
 
-                    // Flipping check also pauses here; if check were already true this line would
-                    // not be reached.
-                    check = !check;
+                    // Flipping timerstopped also pauses here; if it were already true this line
+                    // would not be reached.
+                    timerstopped = !timerstopped;
                 }
             }
         }
