@@ -35,7 +35,7 @@ public class firstFood : MonoBehaviour {
 	public GameObject star;
 	
 	public GameObject playroombutton;
-	private bool first = true;
+	private bool showpopup = true;
 	
 	public GameObject information_text;
 	int checkingdate;
@@ -75,9 +75,9 @@ public class firstFood : MonoBehaviour {
 			PlayerPrefs.SetInt("purchasetoy",0);
 			PlayerPrefs.SetInt("gametrueage",0);
 			information_text.SetActive(true);
-			// Clearing first keeps the hunger popup off until the information text is closed
+			// Clearing showpopup keeps the hunger popup off until the information text is closed
 			// through closeinf.
-			first = false;
+			showpopup = false;
 			PlayerPrefs.SetInt("purchasefoodapple",0);
 			PlayerPrefs.SetInt("purchasefoodbanana",0);
 			PlayerPrefs.SetInt("purchasefoodicecream",0);
@@ -119,7 +119,7 @@ public class firstFood : MonoBehaviour {
 		// popup.
 		if(returngame || timer < DateTime.Now.Ticks/System.TimeSpan.TicksPerSecond)
 		{
-			if(first)
+			if(showpopup)
 			{
 				popup.SetActive(true);
 				foodbutton.SetActive(true);
